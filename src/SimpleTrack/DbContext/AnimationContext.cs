@@ -52,7 +52,7 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
             foreach (var track in m_stTracks)
             {
                 // Every segment must have a RawModel, or this lookup throws.
-                lstAnimations.AddRange(track.Segments.FindAll(t => t.RawModel._Type == MaterialType.animation));
+                lstAnimations.AddRange(track.Segments.FindAll(t => t.RawModel._Type == MaterialType.Animation));
             }
             return lstAnimations;
         }

@@ -55,7 +55,7 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
             foreach (var track in m_stTracks)
             {
                 // Every segment needs a RawModel for this filter.
-                lstTexts.AddRange(track.Segments.FindAll(t => t.RawModel._Type == MaterialType.text));
+                lstTexts.AddRange(track.Segments.FindAll(t => t.RawModel._Type == MaterialType.Text));
             }
             return lstTexts;
         }

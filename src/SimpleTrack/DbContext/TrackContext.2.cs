@@ -11,7 +11,7 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
     /// <summary>
     /// Wraps one VideoTracks list and adds, finds and removes tracks in it.
     /// </summary>
-    public class TrackContext
+    public partial class TrackContext
     {
         private VideoTracks m_stTracks;
 

@@ -11,7 +11,7 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
     /// Wraps one TrackTransitions list: lookup by clip, adding, removing, and building
     /// track-to-track transitions.
     /// </summary>
-    public class TransitionContext
+    public partial class TransitionContext
     {
         private TrackTransitions m_stTrackTransitions;
 
@@ -55,21 +55,6 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
         public AddTransitionContent FindByClipBID(string clipBID)
         {
             return m_stTrackTransitions.Find(t => t.ClipBID == clipBID);
-        }
-
-        public void Add(AddTransitionContent in_stTransitionContent)
-        {
-            m_stTrackTransitions.Add(in_stTransitionContent);
-        }
-
-        public void Add(List<AddTransitionContent> in_lstTransitionContent)
-        {
-            m_stTrackTransitions.AddRange(in_lstTransitionContent);
-        }
-
-        public void Delete(AddTransitionContent in_stTransitionContent)
-        {
-            m_stTrackTransitions.Remove(in_stTransitionContent);
         }
 
         /// <summary>

@@ -9,23 +9,8 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
     /// Lays transitions out back to back in list order and recomputes their times after every add
     /// or delete.
     /// </summary>
-    public class TransitionContext
+    public partial class TransitionContext
     {
-        private TrackTransitions m_stTrackTransitions;
-
-        /// <summary>
-        /// No list is set here, so any later call throws.
-        /// </summary>
-        public TransitionContext()
-        {
-
-        }
-
-        public TransitionContext(TrackTransitions in_stTransitions)
-        {
-            m_stTrackTransitions = in_stTransitions;
-        }
-
         public void Add(AddTransitionContent in_stTransitionContent)
         {
             m_stTrackTransitions.Add(in_stTransitionContent);

@@ -1,0 +1,6 @@
+namespace MovieMaker.Models.JsonModels
+{
+    public class AddFilterContent : ContentBase
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace MovieMaker.Models.JsonModels
+{
+    public class AudioClipContent
+    {
+        public AddClipContent ClipData { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace MovieMaker.Models.Model.EnumType
+{
+    public enum TrackType
+    {
+        Video,
+        Audio,
+        VideoEffectTrack
+    }
+}

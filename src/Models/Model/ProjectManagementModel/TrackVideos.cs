@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+using MovieMaker.Models.JsonModels;
+
+namespace MovieMaker.Models.Model.ProjectManagementModel
+{
+    public class TrackVideos : List<AddClipContent>
+    {
+    }
+}

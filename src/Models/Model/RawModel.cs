@@ -1,0 +1,10 @@
+namespace MovieMaker.Models.Model
+{
+    /// <summary>
+    /// The source material behind a clip.
+    /// </summary>
+    public class RawModel
+    {
+        public MaterialType _Type { get; set; }
+    }
+}
