@@ -189,7 +189,7 @@ namespace MovieMaker.DataBase.DbContext
                 int iTempEndTime = addTemp.EndTime;
 
                 // in_iTime 是否在当前媒体片段的可见时间段内
-                if (in_iTime >= iTempBeginTime && in_iTime < iTempEndTime)
+                if (in_iTime >= iTempBeginTime && in_iTime <= iTempEndTime)
                 {
                     addClipContent = addTemp;
                     break;
@@ -202,11 +202,6 @@ namespace MovieMaker.DataBase.DbContext
                     if (in_iTime >= iTempBeginTime && in_iTime < iTempBeginTime + iTransitionTime)
                     {
                         addClipContent = m_stTrackVideos[i - 1];
-                        break;
-                    }
-                    else
-                    {
-                        addClipContent = m_stTrackVideos[i + 1];
                         break;
                     }
                 }

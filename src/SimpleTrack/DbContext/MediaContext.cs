@@ -188,8 +188,8 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
         }
 
         /// <summary>
-        /// A time inside a clip's half-open [BeginTime, EndTime) span returns that clip; otherwise
-        /// the transition at the same index decides the result.
+        /// A time inside a clip's [BeginTime, EndTime] span, both ends inclusive, returns that clip;
+        /// a time past the last clip returns null.
         /// </summary>
         public AddClipContent GetMediaItemByTime(int in_iTime)
         {
@@ -200,9 +200,7 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
                 int iBeginTime = m_stTrackVideo.BeginTime;
                 int iEndTime = m_stTrackVideo.EndTime;
 
-                // EndTime itself is outside the span, so a time equal to a clip's EndTime is not
-                // matched by that clip.
-                if (in_iTime >= iBeginTime && in_iTime < iEndTime)
+                if (in_iTime >= iBeginTime && in_iTime <= iEndTime)
                 {
                     m_stAddClip = m_stTrackVideo;
                     break;
@@ -216,9 +214,6 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
                     m_stAddClip = m_stTrackVideos[iClipIndex - 1];
                     break;
                 }
-
-                m_stAddClip = m_stTrackVideos[iClipIndex + 1];
-                break;
             }
 
             return m_stAddClip;
