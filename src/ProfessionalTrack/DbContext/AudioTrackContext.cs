@@ -47,13 +47,13 @@ namespace MovieMaker.DataBase.ProfessionalTrack.DbContext
                     if (track.ID == trackId)
                     {
                         var tempList = track.Segments.Where(item => item.TrackID == trackId).
-                            Select(t => t as T);
+                            Select(t => t.Content as T);
                         segmentsList.AddRange(tempList.Where(t => t != null));
                     }
                 }
                 else
                 {
-                    var tempList = track.Segments.Select(t => t as T);
+                    var tempList = track.Segments.Select(t => t.Content as T);
                     segmentsList.AddRange(tempList.Where(t => t != null));
                 }
             }
