@@ -23,9 +23,9 @@ namespace MovieMaker.DataBase.DbContext
             List<AddClipContent> AddClipContents = new List<AddClipContent>();
             foreach (var temp in m_stTracks)
             {
-                // Picks segments on every track whose start lies inside the clip, both ends
+                // Picks animations on every track whose start lies inside the clip, both ends
                 // inclusive; a segment starting before the clip is left out even if it overlaps.
-                var items = temp.Segments.Where(item => (item.BeginTime >= in_stMediaClip.BeginTime && item.BeginTime <= in_stMediaClip.EndTime));
+                var items = temp.Segments.Where(item => (item.BeginTime >= in_stMediaClip.BeginTime && item.BeginTime <= in_stMediaClip.EndTime && item.RawModel._Type == MaterialType.Animation));
                 AddClipContents.AddRange(items);
             }
             return AddClipContents;

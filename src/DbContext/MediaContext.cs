@@ -133,7 +133,8 @@ namespace MovieMaker.DataBase.DbContext
 
         public void AddVideos(AddClipContent in_stClipContent)
         {
-            m_stTrackVideos.Add(in_stClipContent);
+            // Goes before the placeholder, which stays last.
+            m_stTrackVideos.Insert(Videos().Count, in_stClipContent);
             UpdateAllStartTime();
         }
 
@@ -196,7 +197,7 @@ namespace MovieMaker.DataBase.DbContext
                 }
 
                 // in_iTime 是否在当前媒体片段的不可见时间段内
-                if (i < m_stTrackTransitions.Count)
+                if (i > 0 && i < m_stTrackTransitions.Count)
                 {
                     int iTransitionTime = int.Parse(m_stTrackTransitions[i].In);
                     if (in_iTime >= iTempBeginTime && in_iTime < iTempBeginTime + iTransitionTime)

@@ -37,9 +37,9 @@ namespace MovieMaker.DataBase.DbContext
             List<AddClipContent> AddClipContents = new List<AddClipContent>();
             foreach (var temp in m_stTracks)
             {
-                // Matches by start inside the media clip, ends inclusive; a segment starting
+                // Matches text by start inside the media clip, ends inclusive; a segment starting
                 // earlier is left out.
-                var items = temp.Segments.Where(item => (item.BeginTime >= in_stMediaClip.BeginTime && item.BeginTime <= in_stMediaClip.EndTime));
+                var items = temp.Segments.Where(item => (item.BeginTime >= in_stMediaClip.BeginTime && item.BeginTime <= in_stMediaClip.EndTime && item.RawModel._Type == MaterialType.Text));
                 AddClipContents.AddRange(items);
             }
             return AddClipContents;

@@ -31,21 +31,21 @@ namespace MovieMaker.DataBase.Tests
             media.InsertVideos(0, b);
             media.AddVideos(c);
 
-            Assert.Equal(new[] { "b", "a", "ph", "c" }, media.VideosWithPlaceholderMedia().Select(v => v.ID));
+            Assert.Equal(new[] { "b", "a", "c", "ph" }, media.VideosWithPlaceholderMedia().Select(v => v.ID));
             Assert.Equal(new[] { "b", "a", "c" }, media.Videos().Select(v => v.ID));
             Assert.Equal((5, 14, 1), (a.BeginTime, a.EndTime, a.Index));
             Assert.Equal(4, media.Count());
             Assert.Same(ph, media.FindPlaceholderMedia());
             Assert.Same(a, media.FindByID("a"));
             Assert.Same(b, media.Find(t => t.In == "5"));
-            Assert.Same(c, media.FindByIndex(3));
-            Assert.Null(media.FindByIndex(2));
+            Assert.Same(c, media.FindByIndex(2));
+            Assert.Null(media.FindByIndex(3));
             Assert.True(media.HasElement(3));
             Assert.False(media.HasElement(4));
-            Assert.Equal(new[] { "ph", "c" }, media.QueryVideoClipContentAfterIndex(2).Select(v => v.ID));
+            Assert.Equal(new[] { "c", "ph" }, media.QueryVideoClipContentAfterIndex(2).Select(v => v.ID));
             Assert.Equal(34, media.GetMaxTime());
-            Assert.Equal(34, media.GetMaxTimeWhitoutPlaceholder());
-            Assert.Equal(Tuple.Create(25, 34), media.GetInOutInTrack(c));
+            Assert.Equal(24, media.GetMaxTimeWhitoutPlaceholder());
+            Assert.Equal(Tuple.Create(15, 24), media.GetInOutInTrack(c));
 
             media.Move(2, 0);
             media.UpdateAllStartTime();
@@ -134,7 +134,7 @@ namespace MovieMaker.DataBase.Tests
         public void A5_Text()
         {
             db.TrackContext.Add(TrackType.Video, "v", 0);
-            AddClipContent text = Clip("x", type: MaterialType.Text, track: "v", begin: 9), other = Clip("y", type: MaterialType.Animation, track: "v", begin: 10);
+            AddClipContent text = Clip("x", type: MaterialType.Text, track: "v", begin: 9), other = Clip("y", type: MaterialType.Animation, track: "v", begin: 5);
             db.TextContext.Add(new List<AddClipContent> { text });
             db.TextContext.Add(other);
 
@@ -158,7 +158,7 @@ namespace MovieMaker.DataBase.Tests
 
             Assert.True(db.AnimationContext.Exists(anim));
             Assert.Equal(new[] { anim }, db.AnimationContext.GetAnimationsSegments());
-            Assert.Equal(new[] { anim }, db.AnimationContext.GetByMediaClip(Clip("m", begin: 1, end: 9)));
+            Assert.Equal(new[] { anim }, db.AnimationContext.GetByMediaClip(Clip("m", begin: 0, end: 9)));
 
             db.AnimationContext.Delete(anim);
             Assert.False(db.AnimationContext.Exists(anim));

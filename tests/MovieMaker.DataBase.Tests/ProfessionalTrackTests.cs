@@ -174,6 +174,7 @@ namespace MovieMaker.DataBase.Tests
             effects.Add(late);
             effects.Add(early);
             effects.Add(Clip("other", track: "fy"));
+            effects.Add(new AddFilterContent { ID = "filter", TrackID = "fy" });
 
             Assert.Equal(2, db.TrackContext.Count);
             Assert.Equal(new[] { early, late }, effects.GetSegments<AddClipContent>("fx"));
@@ -184,7 +185,7 @@ namespace MovieMaker.DataBase.Tests
 
             effects.Delete(early);
             Assert.False(effects.Exists(early));
-            Assert.Equal(new[] { "late", "other" }, effects.GetSegments<AddClipContent>().Select(s => s.ID));
+            Assert.Equal(new[] { "other", "late" }, effects.GetSegments<AddClipContent>().Select(s => s.ID));
         }
     }
 }

@@ -54,6 +54,9 @@ namespace MovieMaker.DataBase.Tests
             media.Delete(c);
             media.Delete(new List<AddClipContent> { b, ph });
             Assert.Equal((0, 9, 0), (a.BeginTime, a.EndTime, a.Index));
+            media.AddVideos(ph);
+            media.AddVideos(c);
+            Assert.Equal(new[] { "a", "c", "ph" }, log._videos.Select(v => v.ID));
         }
 
         [Fact]
@@ -81,6 +84,7 @@ namespace MovieMaker.DataBase.Tests
             {
                 Assert.Same(a, db.MediaContext.GetMediaItemByTime(0));
                 Assert.Same(a, db.MediaContext.GetMediaItemByTime(9));
+                Assert.Same(b, db.MediaContext.GetMediaItemByTime(10));
                 Assert.Same(b, db.MediaContext.GetMediaItemByTime(19));
                 Assert.Same(c, db.MediaContext.GetMediaItemByTime(25));
                 Assert.Same(c, db.MediaContext.GetMediaItemByTime(29));
@@ -88,7 +92,7 @@ namespace MovieMaker.DataBase.Tests
             }
 
             AssertTimes();
-            db.TransitionContext.Add(Transition("t1", "a", "b"));
+            db.TransitionContext.Add(Transition("t1", "a", "b", "15"));
             db.TransitionContext.Add(Transition("t2", "b", "c"));
             AssertTimes();
         }
@@ -171,7 +175,7 @@ namespace MovieMaker.DataBase.Tests
         public void S5_Text()
         {
             db.TrackContext.Add(TrackType.Video, "v", 0);
-            AddClipContent text = Clip("x", type: MaterialType.Text, track: "v", begin: 5), other = Clip("y", type: MaterialType.Animation, track: "v", begin: 20);
+            AddClipContent text = Clip("x", type: MaterialType.Text, track: "v", begin: 5), other = Clip("y", type: MaterialType.Animation, track: "v", begin: 9);
             db.TextContext.Add(text);
             db.TextContext.Add(new List<AddClipContent> { other });
 
@@ -189,7 +193,7 @@ namespace MovieMaker.DataBase.Tests
         public void S6_Animations()
         {
             db.TrackContext.Add(TrackType.Video, "v", 0);
-            AddClipContent anim = Clip("x", type: MaterialType.Animation, track: "v", begin: 9), text = Clip("y", type: MaterialType.Text, track: "v", begin: 10);
+            AddClipContent anim = Clip("x", type: MaterialType.Animation, track: "v", begin: 9), text = Clip("y", type: MaterialType.Text, track: "v");
             db.AnimationContext.Add(anim);
             db.AnimationContext.Add(text);
 

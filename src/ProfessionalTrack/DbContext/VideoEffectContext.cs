@@ -96,11 +96,10 @@ namespace MovieMaker.DataBase.ProfessionalTrack.DbContext
                 {
                     data = item.Segments.Where(segment => segment.TrackID == trackId).Select(t => t.Content as T);
                 }
-                // Contents that are not a T are added as null entries, and the result is not
-                // ordered by time.
-                The_collection.AddRange(data);
+                // Contents that are not a T are dropped; the result is ordered by BeginTime.
+                The_collection.AddRange(data.Where(t => t != null));
             }
-            return The_collection;
+            return The_collection.OrderBy(t => t.BeginTime).ToList();
         }
         public void Dispose()
         {

@@ -24,10 +24,10 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
             List<AddClipContent> result = new List<AddClipContent>();
             foreach (var t in m_stTracks)
             {
-                // A segment matches when it starts inside the media clip's span, both ends
+                // An animation matches when it starts inside the media clip's span, both ends
                 // inclusive; segments starting before the clip but overlapping it are not
                 // returned.
-                var dsd = t.Segments.Where(item => item.BeginTime >= in_stMediaClip.BeginTime && item.BeginTime <= in_stMediaClip.EndTime);
+                var dsd = t.Segments.Where(item => item.BeginTime >= in_stMediaClip.BeginTime && item.BeginTime <= in_stMediaClip.EndTime && item.RawModel._Type == MaterialType.Animation);
                 result.AddRange(dsd);
             }
             return result;

@@ -135,7 +135,8 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
 
         public void AddVideos(AddClipContent in_stClipContent)
         {
-            m_stTrackVideos.Add(in_stClipContent);
+            // Goes before the placeholder, which stays last.
+            m_stTrackVideos.Insert(this.Videos().Count, in_stClipContent);
 
             this.UpdateAllStartTime();
         }
@@ -206,7 +207,7 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
                     break;
                 }
 
-                if (iClipIndex >= m_stTrackTransitions.Count) continue;
+                if (iClipIndex == 0 || iClipIndex >= m_stTrackTransitions.Count) continue;
                 int iTransitionDuration = int.Parse(m_stTrackTransitions[iClipIndex].In);
 
                 if (in_iTime >= iBeginTime && in_iTime < iBeginTime + iTransitionDuration)

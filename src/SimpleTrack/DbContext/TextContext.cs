@@ -41,9 +41,9 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
             List<AddClipContent> result = new List<AddClipContent>();
             foreach (var t in m_stTracks)
             {
-                // A segment matches only when its start falls within the media clip's span, both
-                // ends inclusive.
-                var dsd = t.Segments.Where(item => item.BeginTime >= in_stMediaClip.BeginTime && item.BeginTime <= in_stMediaClip.EndTime);
+                // A text segment matches only when its start falls within the media clip's span,
+                // both ends inclusive.
+                var dsd = t.Segments.Where(item => item.BeginTime >= in_stMediaClip.BeginTime && item.BeginTime <= in_stMediaClip.EndTime && item.RawModel._Type == MaterialType.Text);
                 result.AddRange(dsd);
             }
             return result;
