@@ -1,64 +1,136 @@
-using MovieMaker.Models.JsonModels;
-using MovieMaker.Models.Model.ProjectManagementModel;
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using MovieMaker.Models.JsonModels;
+using MovieMaker.Models.Model.EnumType;
+using MovieMaker.Models.Model.ProjectManagementModel;
 
 namespace MovieMaker.DataBase.SimpleTrack.DbContext
 {
     /// <summary>
-    /// Lays transitions out back to back in list order and recomputes their times after every add
-    /// or delete.
+    /// Wraps one TrackTransitions list: lookup by clip, adding, removing, and building
+    /// track-to-track transitions.
     /// </summary>
     public partial class TransitionContext
     {
-        public void Add(AddTransitionContent in_stTransitionContent)
-        {
-            m_stTrackTransitions.Add(in_stTransitionContent);
+        private TrackTransitions m_stTrackTransitions;
 
-            this.UpdateAllStartTime();
+        public TransitionContext(){}
+
+        public TransitionContext(TrackTransitions in_stTrackTransitions)
+        {
+            m_stTrackTransitions = in_stTrackTransitions;
         }
 
         /// <summary>
-        /// Times are recomputed once per item, not once per batch.
+        /// Returns a copy, so adding to or removing from the result leaves the stored list alone.
+        /// With no stored list it returns an empty one.
         /// </summary>
-        public void Add(List<AddTransitionContent> in_lstClipContent)
+        public List<AddTransitionContent> Transitions()
         {
-            foreach (var clipDatum in in_lstClipContent)
-                Add(clipDatum);
-        }
-
-        public void Delete(AddTransitionContent in_stTransitionContent)
-        {
-            m_stTrackTransitions.Remove(in_stTransitionContent);
-            this.UpdateAllStartTime();
-        }
-
-        public void Delete(List<AddTransitionContent> in_lstClipContent)
-        {
-            foreach (var clipDatum in in_lstClipContent)
-                Delete(clipDatum);
-        }
-
-        public AddTransitionContent FindByID(string in_strID)
-        {
-            return this.m_stTrackTransitions.Where(t => t.ID == in_strID).FirstOrDefault();
-        }
-
-        /// <summary>
-        /// In holds the length; lengths 5 and 3 give spans 0-5 and 6-9.
-        /// </summary>
-        public void UpdateAllStartTime()
-        {
-            int iBeginTime = 0;
-
-            for (int iIndex = 0; iIndex < this.m_stTrackTransitions.Count; iIndex++)
+            List<AddTransitionContent> trackTransition = new List<AddTransitionContent>();
+            if (m_stTrackTransitions != null)
             {
-                AddTransitionContent m_stTransition = m_stTrackTransitions[iIndex];
+                trackTransition.AddRange(m_stTrackTransitions);
+            }
 
-                m_stTransition.BeginTime = iBeginTime;
-                m_stTransition.EndTime = iBeginTime + int.Parse(m_stTransition.In);
-                iBeginTime = iBeginTime + int.Parse(m_stTransition.In) + 1;
-                m_stTransition.Index = iIndex;
+            return trackTransition;
+        }
+
+        public List<AddTransitionContent> GetByMediaClip(AddClipContent in_stMediaClip)
+        {
+            List<AddTransitionContent> list = new List<AddTransitionContent>();
+            // A transition matches when the clip is on either side, A or B.
+            var transitions = m_stTrackTransitions.Where(item => item.ClipAID == in_stMediaClip.ID || item.ClipBID == in_stMediaClip.ID);
+            list.AddRange(transitions);
+            return list;
+        }
+
+        public AddTransitionContent FindByClipAID(string clipAID)
+        {
+            // Returns the first transition whose A side is this clip, or null.
+            return m_stTrackTransitions.Find(t => t.ClipAID == clipAID);
+        }
+
+        public AddTransitionContent FindByClipBID(string clipBID)
+        {
+            return m_stTrackTransitions.Find(t => t.ClipBID == clipBID);
+        }
+
+        /// <summary>
+        /// Builds an audio "mix" transition from the main track to another track, running from 0 to
+        /// tranOut. The ID joins the two track ids, e.g. "main" and "a1" give "main_a1", so a
+        /// second call for the same pair gives the same ID. The start, sum and end properties are
+        /// all "1".
+        /// </summary>
+        public AddTransitionContent CreateAudioTrackTransition(string mainTrackID, string trackID, int tranOut)
+        {
+            Dictionary<Object,Object> properties = new Dictionary<object, object>();
+            properties.Add("start", "1");
+            properties.Add("sum", "1");
+            properties.Add("end", "1");
+            AddTransitionContent stTransition = new AddTransitionContent()
+            {
+                ID = mainTrackID + "_" + trackID,
+                In = "0",
+                Out = string.Format("{0}", tranOut),
+                Index_A = 0,
+                Index_B = 0,
+                TrackID_A = mainTrackID,
+                TrackID_B = trackID,
+                TrackType = TransitionCategory.Audio,
+                Property = properties,
+                Title = "mix",
+            };
+
+            return stTransition;
+        }
+
+        /// <summary>
+        /// Same shape as the audio transition, but video "composite" with no properties. Out is
+        /// tranOut as text, e.g. 250 gives "250".
+        /// </summary>
+        public AddTransitionContent CreateTrackTransition(string mainTrackID, string trackID, int tranOut)
+        {
+            AddTransitionContent stTransition = new AddTransitionContent()
+            {
+                ID = mainTrackID + "_" + trackID,
+                Title = "composite",
+                In = "0",
+                Out = tranOut.ToString(),
+                TrackID_A = mainTrackID,
+                TrackID_B = trackID,
+                TrackType = TransitionCategory.Video,
+                Index_A = 0,
+                Index_B = 0
+            };
+            return stTransition;
+        }
+
+        public void UpdateTransition(AddClipContent in_stClipContent)
+        {
+            TrackTransitions stTrackTransition = m_stTrackTransitions;
+            if (stTrackTransition != null && stTrackTransition.Count > 0)
+            {
+                // The A-side match wins. If a clip is A in one transition, its B-side transition
+                // is left unchanged.
+                var stItem = stTrackTransition.Find(t => t.ClipAID == in_stClipContent.ID);
+                if (stItem != null)
+                {
+                    // On side A the partner clip comes next: clip index 3 gives indexes 3 and 4.
+                    stItem.Index_A = in_stClipContent.Index;
+                    stItem.Index_B = in_stClipContent.Index + 1;
+                    return;
+                }
+
+                stItem = stTrackTransition.Find(t => t.ClipBID == in_stClipContent.ID);
+                if (stItem != null)
+                {
+                    // On side B the partner is the previous clip: clip index 3 gives indexes 2 and
+                    // 3.
+                    stItem.Index_A = in_stClipContent.Index - 1;
+                    stItem.Index_B = in_stClipContent.Index;
+                }
             }
         }
     }
