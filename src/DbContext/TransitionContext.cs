@@ -26,22 +26,22 @@ namespace MovieMaker.DataBase.DbContext
         /// <returns></returns>
         public List<AddTransitionContent> Transitions() 
         {
-            List<AddTransitionContent> bt = new List<AddTransitionContent>();
+            List<AddTransitionContent> lstTransitions = new List<AddTransitionContent>();
 
             if (m_stTrackTransitions != null) 
             {
-                bt.AddRange(m_stTrackTransitions);
+                lstTransitions.AddRange(m_stTrackTransitions);
             }
-            return bt;
+            return lstTransitions;
         }
 
         public List<AddTransitionContent> GetByMediaClip(AddClipContent in_stMediaClip) 
         {
-            List<AddTransitionContent> bt = new List<AddTransitionContent>();
+            List<AddTransitionContent> lstTransitions = new List<AddTransitionContent>();
             // A transition is returned when the clip is on either side, A or B.
             var collections = m_stTrackTransitions.Where(item => item.ClipAID == in_stMediaClip.ID || item.ClipBID == in_stMediaClip.ID);
-            bt.AddRange(collections);
-            return bt;
+            lstTransitions.AddRange(collections);
+            return lstTransitions;
         }       
 
         public AddTransitionContent FindByClipAID(string clipAID) 

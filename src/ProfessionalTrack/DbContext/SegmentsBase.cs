@@ -118,7 +118,7 @@ namespace MovieMaker.DataBase.ProfessionalTrack.DbContext
         {
             lock (_lockObject)
             {
-                var The_collection = new List<T>();
+                var segmentsList = new List<T>();
                 // Iterates a snapshot array so adding or removing tracks from the same list
                 // mid-loop does not break enumeration.
                 foreach (var item in Tracks.ToArray())
@@ -131,7 +131,7 @@ namespace MovieMaker.DataBase.ProfessionalTrack.DbContext
                                 .Select(t => t.Content as T);
 
                             if (data.Any())
-                                The_collection.AddRange(data.Where(t => t != null));
+                                segmentsList.AddRange(data.Where(t => t != null));
                         }
                     }
                     else
@@ -139,13 +139,13 @@ namespace MovieMaker.DataBase.ProfessionalTrack.DbContext
                         var data = item.Segments.Where(segment => segment.Type == Type).Select(t => t.Content as T);
 
                         if (data.Any())
-                            The_collection.AddRange(data.Where(t => t != null));
+                            segmentsList.AddRange(data.Where(t => t != null));
                     }
 
                 }
                 // Results from several tracks are merged and ordered by BeginTime across all of
                 // them.
-                return The_collection.OrderBy(t => t.BeginTime).ToList();
+                return segmentsList.OrderBy(t => t.BeginTime).ToList();
             }
         }
         public void Dispose()

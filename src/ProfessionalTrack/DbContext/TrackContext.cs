@@ -40,7 +40,7 @@ namespace MovieMaker.DataBase.ProfessionalTrack.DbContext
         /// </summary>
         public List<T> GetSegments<T>(string trackId = "") where T : ContentBase
         {
-            List<T> The_collection = new List<T>();
+            List<T> segmentsList = new List<T>();
             foreach (var item in _tracks)
             {
                 if (!string.IsNullOrEmpty(trackId))
@@ -48,16 +48,16 @@ namespace MovieMaker.DataBase.ProfessionalTrack.DbContext
                     if (trackId == item.ID)
                     {
                         var listSegment = item.Segments.Where(segment => segment.TrackID == trackId).Select(t => t.Content as T);
-                        The_collection.AddRange(listSegment.Where(t => t != null));
+                        segmentsList.AddRange(listSegment.Where(t => t != null));
                     }
                 }
                 else
                 {
                     var listSegment = item.Segments.Select(t => t.Content as T);
-                    The_collection.AddRange(listSegment.Where(t => t != null));
+                    segmentsList.AddRange(listSegment.Where(t => t != null));
                 }
             }
-            return The_collection.OrderBy(t => t.BeginTime).ToList();
+            return segmentsList.OrderBy(t => t.BeginTime).ToList();
         }
         #region TrackContent
         /// <summary>

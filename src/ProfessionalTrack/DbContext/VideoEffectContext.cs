@@ -85,7 +85,7 @@ namespace MovieMaker.DataBase.ProfessionalTrack.DbContext
         /// <returns></returns>
         public List<T> GetSegments<T>(string trackId = "") where T : ContentBase
         {
-            var The_collection = new List<T>();
+            var segmentsList = new List<T>();
             foreach (var item in _tracks)
             {
                 // Without a trackId every track's segments are taken; with one, only matching
@@ -97,9 +97,9 @@ namespace MovieMaker.DataBase.ProfessionalTrack.DbContext
                     data = item.Segments.Where(segment => segment.TrackID == trackId).Select(t => t.Content as T);
                 }
                 // Contents that are not a T are dropped; the result is ordered by BeginTime.
-                The_collection.AddRange(data.Where(t => t != null));
+                segmentsList.AddRange(data.Where(t => t != null));
             }
-            return The_collection.OrderBy(t => t.BeginTime).ToList();
+            return segmentsList.OrderBy(t => t.BeginTime).ToList();
         }
         public void Dispose()
         {

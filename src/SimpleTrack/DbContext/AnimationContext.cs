@@ -27,8 +27,8 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
                 // An animation matches when it starts inside the media clip's span, both ends
                 // inclusive; segments starting before the clip but overlapping it are not
                 // returned.
-                var dsd = t.Segments.Where(item => item.BeginTime >= in_stMediaClip.BeginTime && item.BeginTime <= in_stMediaClip.EndTime && item.RawModel._Type == MaterialType.Animation);
-                result.AddRange(dsd);
+                var items = t.Segments.Where(item => item.BeginTime >= in_stMediaClip.BeginTime && item.BeginTime <= in_stMediaClip.EndTime && item.RawModel._Type == MaterialType.Animation);
+                result.AddRange(items);
             }
             return result;
         }

@@ -36,10 +36,10 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
         /// </summary>
         public List<AudioClipContent> Audios()
         {
-            List<AudioClipContent> m_stAudios = new List<AudioClipContent>();
-            m_stAudios.AddRange(m_lstAudio);
+            List<AudioClipContent> lstAudios = new List<AudioClipContent>();
+            lstAudios.AddRange(m_lstAudio);
 
-            return m_stAudios;
+            return lstAudios;
         }
 
         public void Add(AudioClipContent in_stAudioClipContent)

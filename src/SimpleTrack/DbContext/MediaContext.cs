@@ -25,20 +25,20 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
 
         public List<AddClipContent> Videos()
         {
-            List<AddClipContent> m_stVideos = new List<AddClipContent>();
+            List<AddClipContent> lstVideos = new List<AddClipContent>();
             // Placeholder media is left out of this view but still counts in Count, GetMaxTime and
             // the stored order.
-            m_stVideos.AddRange(this.m_stTrackVideos.Where(t => !t.PlaceholderMedia));
+            lstVideos.AddRange(this.m_stTrackVideos.Where(t => !t.PlaceholderMedia));
 
-            return m_stVideos;
+            return lstVideos;
         }
 
         public List<AddClipContent> VideosWithPlaceholderMedia()
         {
-            List<AddClipContent> m_stVideos = new List<AddClipContent>();
-            m_stVideos.AddRange(m_stTrackVideos);
+            List<AddClipContent> lstVideos = new List<AddClipContent>();
+            lstVideos.AddRange(m_stTrackVideos);
 
-            return m_stVideos;
+            return lstVideos;
         }
 
         public int GetMaxTime()
@@ -113,10 +113,10 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
             // Out-of-range indexes and a placeholder both give null.
             if (in_iIndex >= 0 && in_iIndex < m_stTrackVideos.Count)
             {
-                AddClipContent m_stClipContent = m_stTrackVideos[in_iIndex];
-                if (!m_stClipContent.PlaceholderMedia)
+                AddClipContent stClipContent = m_stTrackVideos[in_iIndex];
+                if (!stClipContent.PlaceholderMedia)
                 {
-                    return m_stClipContent;
+                    return stClipContent;
                 }
             }
             return null;
@@ -147,17 +147,17 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
         /// </summary>
         public void InsertVideos(int in_iIndex, AddClipContent in_stClipContent)
         {
-            AddClipContent m_stPlaceholderMedia = this.FindPlaceholderMedia();
-            if (m_stPlaceholderMedia != null)
+            AddClipContent stPlaceholderMedia = this.FindPlaceholderMedia();
+            if (stPlaceholderMedia != null)
             {
-                m_stTrackVideos.Remove(m_stPlaceholderMedia);
+                m_stTrackVideos.Remove(stPlaceholderMedia);
             }
 
             m_stTrackVideos.Insert(in_iIndex, in_stClipContent);
 
-            if (m_stPlaceholderMedia != null)
+            if (stPlaceholderMedia != null)
             {
-                m_stTrackVideos.Add(m_stPlaceholderMedia);
+                m_stTrackVideos.Add(stPlaceholderMedia);
             }
 
             this.UpdateAllStartTime();
@@ -165,14 +165,14 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
 
         public List<AddClipContent> QueryVideoClipContentAfterIndex(int in_iStartIndex)
         {
-            List<AddClipContent> m_stClip = new List<AddClipContent>();
+            List<AddClipContent> lstClips = new List<AddClipContent>();
             for (int iIndex = in_iStartIndex; iIndex < m_stTrackVideos.Count; iIndex++)
             {
 
-                m_stClip.Add(m_stTrackVideos[iIndex]);
+                lstClips.Add(m_stTrackVideos[iIndex]);
             }
 
-            return m_stClip;
+            return lstClips;
         }
         public void Delete(AddClipContent in_stClipContent)
         {
@@ -194,16 +194,16 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
         /// </summary>
         public AddClipContent GetMediaItemByTime(int in_iTime)
         {
-            AddClipContent m_stAddClip = null;
+            AddClipContent stMediaItem = null;
             for (int iClipIndex = 0; iClipIndex < m_stTrackVideos.Count; iClipIndex++)
             {
-                AddClipContent m_stTrackVideo = m_stTrackVideos[iClipIndex];
-                int iBeginTime = m_stTrackVideo.BeginTime;
-                int iEndTime = m_stTrackVideo.EndTime;
+                AddClipContent stVideo = m_stTrackVideos[iClipIndex];
+                int iBeginTime = stVideo.BeginTime;
+                int iEndTime = stVideo.EndTime;
 
                 if (in_iTime >= iBeginTime && in_iTime <= iEndTime)
                 {
-                    m_stAddClip = m_stTrackVideo;
+                    stMediaItem = stVideo;
                     break;
                 }
 
@@ -212,12 +212,12 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
 
                 if (in_iTime >= iBeginTime && in_iTime < iBeginTime + iTransitionDuration)
                 {
-                    m_stAddClip = m_stTrackVideos[iClipIndex - 1];
+                    stMediaItem = m_stTrackVideos[iClipIndex - 1];
                     break;
                 }
             }
 
-            return m_stAddClip;
+            return stMediaItem;
         }
 
         /// <summary>
@@ -227,7 +227,7 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
         public void Move(int in_iSrcIndex, int in_iDesIndex)
         {
             List<AddClipContent> lstVideos = this.Videos();
-            AddClipContent m_stClipContent = lstVideos[in_iSrcIndex];
+            AddClipContent stClipContent = lstVideos[in_iSrcIndex];
 
             // A destination past the end is pulled back one, since the clip is removed before
             // inserting.
@@ -236,8 +236,8 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
                 in_iDesIndex = in_iDesIndex - 1;
             }
 
-            m_stTrackVideos.Remove(m_stClipContent);
-            m_stTrackVideos.Insert(in_iDesIndex, m_stClipContent);
+            m_stTrackVideos.Remove(stClipContent);
+            m_stTrackVideos.Insert(in_iDesIndex, stClipContent);
         }
 
         public AddClipContent FindPlaceholderMedia()
@@ -253,11 +253,11 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
             int iBeginTime = 0;
             for (int iIndex = 0; iIndex < m_stTrackVideos.Count; iIndex++)
             {
-                AddClipContent m_stClipContent = m_stTrackVideos[iIndex];
-                m_stClipContent.BeginTime = iBeginTime;
-                m_stClipContent.EndTime = iBeginTime + int.Parse(m_stClipContent.Out) - int.Parse(m_stClipContent.In);
-                iBeginTime = iBeginTime + int.Parse(m_stClipContent.Out) - int.Parse(m_stClipContent.In) + 1;
-                m_stClipContent.Index = iIndex;
+                AddClipContent stClipContent = m_stTrackVideos[iIndex];
+                stClipContent.BeginTime = iBeginTime;
+                stClipContent.EndTime = iBeginTime + int.Parse(stClipContent.Out) - int.Parse(stClipContent.In);
+                iBeginTime = iBeginTime + int.Parse(stClipContent.Out) - int.Parse(stClipContent.In) + 1;
+                stClipContent.Index = iIndex;
             }
         }
     }

@@ -43,8 +43,8 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
             {
                 // A text segment matches only when its start falls within the media clip's span,
                 // both ends inclusive.
-                var dsd = t.Segments.Where(item => item.BeginTime >= in_stMediaClip.BeginTime && item.BeginTime <= in_stMediaClip.EndTime && item.RawModel._Type == MaterialType.Text);
-                result.AddRange(dsd);
+                var items = t.Segments.Where(item => item.BeginTime >= in_stMediaClip.BeginTime && item.BeginTime <= in_stMediaClip.EndTime && item.RawModel._Type == MaterialType.Text);
+                result.AddRange(items);
             }
             return result;
         }

@@ -9,10 +9,10 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
     /// </summary>
     public partial class TrackContext
     {
-        public void Delete(List<AddTrackContent> in_lstClipContent)
+        public void Delete(List<AddTrackContent> in_lstTrackContent)
         {
-            foreach (var clipDatum in in_lstClipContent)
-                Delete(clipDatum);
+            foreach (var stTrackContent in in_lstTrackContent)
+                Delete(stTrackContent);
         }
     }
 }

@@ -21,10 +21,10 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
         /// <summary>
         /// Times are recomputed once per item, not once per batch.
         /// </summary>
-        public void Add(List<AddTransitionContent> in_lstClipContent)
+        public void Add(List<AddTransitionContent> in_lstTransitionContent)
         {
-            foreach (var clipDatum in in_lstClipContent)
-                Add(clipDatum);
+            foreach (var stTransitionContent in in_lstTransitionContent)
+                Add(stTransitionContent);
         }
 
         public void Delete(AddTransitionContent in_stTransitionContent)
@@ -33,10 +33,10 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
             this.UpdateAllStartTime();
         }
 
-        public void Delete(List<AddTransitionContent> in_lstClipContent)
+        public void Delete(List<AddTransitionContent> in_lstTransitionContent)
         {
-            foreach (var clipDatum in in_lstClipContent)
-                Delete(clipDatum);
+            foreach (var stTransitionContent in in_lstTransitionContent)
+                Delete(stTransitionContent);
         }
 
         public AddTransitionContent FindByID(string in_strID)
@@ -53,12 +53,12 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
 
             for (int iIndex = 0; iIndex < this.m_stTrackTransitions.Count; iIndex++)
             {
-                AddTransitionContent m_stTransition = m_stTrackTransitions[iIndex];
+                AddTransitionContent stTransition = m_stTrackTransitions[iIndex];
 
-                m_stTransition.BeginTime = iBeginTime;
-                m_stTransition.EndTime = iBeginTime + int.Parse(m_stTransition.In);
-                iBeginTime = iBeginTime + int.Parse(m_stTransition.In) + 1;
-                m_stTransition.Index = iIndex;
+                stTransition.BeginTime = iBeginTime;
+                stTransition.EndTime = iBeginTime + int.Parse(stTransition.In);
+                iBeginTime = iBeginTime + int.Parse(stTransition.In) + 1;
+                stTransition.Index = iIndex;
             }
         }
     }
