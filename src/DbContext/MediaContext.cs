@@ -128,7 +128,7 @@ namespace MovieMaker.DataBase.DbContext
         public bool HasElement(int in_iIndex)
         {
             // Negative indexes also count as present.
-            return in_iIndex < m_stTrackVideos.Count ? true : false;
+            return in_iIndex < m_stTrackVideos.Count;
         }
 
         public void AddVideos(AddClipContent in_stClipContent)

@@ -121,12 +121,11 @@ namespace MovieMaker.DataBase.DbContext
 
         public void UpdateTransition(AddClipContent in_stClipContent) 
         {
-            TrackTransitions trackTransitions = m_stTrackTransitions;
-            if (trackTransitions != null && trackTransitions.Count > 0) 
+            if (m_stTrackTransitions != null && m_stTrackTransitions.Count > 0) 
             {
                 // A clip that is side A of a transition sits just before its partner, so the
                 // partner's index is one more, e.g. clip index 3 gives 3 and 4.
-                AddTransitionContent aTrans = trackTransitions.Find(t => t.ClipAID == in_stClipContent.ID);
+                AddTransitionContent aTrans = m_stTrackTransitions.Find(t => t.ClipAID == in_stClipContent.ID);
                 if (aTrans != null) 
                 {
                     aTrans.Index_A = in_stClipContent.Index;
@@ -135,7 +134,7 @@ namespace MovieMaker.DataBase.DbContext
                     // B of another, only the side A transition is updated.
                     return;
                 }
-                AddTransitionContent bTrans = trackTransitions.Find(item => item.ClipBID == in_stClipContent.ID);
+                AddTransitionContent bTrans = m_stTrackTransitions.Find(item => item.ClipBID == in_stClipContent.ID);
                 if (bTrans != null) 
                 {
                     // As side B the clip follows its partner, e.g. clip index 3 gives A 2 and B 3;

@@ -59,17 +59,15 @@ namespace MovieMaker.DataBase.ProfessionalTrack.DbContext
             _tracks.FirstOrDefault(t => t.ID == content.TrackID).Segments.RemoveAll(t => t.ID == content.ID);
         }
         /// <summary>
-        /// Only reorders by BeginTime; the counter is never assigned to any content.
+        /// Only reorders by BeginTime; no content's Index is set.
         /// </summary>
         private void SortData(TrackContent track)
         {
-            var index = 0;
             var sortList = track.Segments.OrderBy(t => t.BeginTime).ToList();
             track.Segments = new List<Segment>();
             foreach (var item in sortList)
             {
                 track.Segments.Add(item);
-                index++;
             }
         }
 

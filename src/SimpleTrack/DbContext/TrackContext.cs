@@ -57,11 +57,10 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
 
         public AddTrackContent AddTrackContent(TrackType trackType, string trackID, int in_iLevel, bool isMain = false)
         {
-            AddTrackContent Track = new AddTrackContent(trackType, trackID, isMain)
+            return new AddTrackContent(trackType, trackID, isMain)
             {
                 Level = in_iLevel
             };
-            return Track;
         }
 
         public AddTrackContent GetTrackById(string in_strTrack)
@@ -72,8 +71,7 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
                 return null;
             }
 
-            var stContent = m_stTracks.Find(t => t.ID == in_strTrack);
-            return stContent;
+            return m_stTracks.Find(t => t.ID == in_strTrack);
         }
         public AddTrackContent GetTrackByLvel(int in_iLevel)
         {
@@ -84,8 +82,7 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
 
             // Level is not checked for uniqueness; Find returns the first track at that level in
             // list order.
-            var stContent = m_stTracks.Find(t => t.Level == in_iLevel);
-            return stContent;
+            return m_stTracks.Find(t => t.Level == in_iLevel);
         }
 
         private void UpdateOrder()

@@ -69,7 +69,7 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
             properties.Add("start", "1");
             properties.Add("sum", "1");
             properties.Add("end", "1");
-            AddTransitionContent stTransition = new AddTransitionContent()
+            return new AddTransitionContent()
             {
                 ID = mainTrackID + "_" + trackID,
                 In = "0",
@@ -82,8 +82,6 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
                 Property = properties,
                 Title = "mix",
             };
-
-            return stTransition;
         }
 
         /// <summary>
@@ -92,7 +90,7 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
         /// </summary>
         public AddTransitionContent CreateTrackTransition(string mainTrackID, string trackID, int tranOut)
         {
-            AddTransitionContent stTransition = new AddTransitionContent()
+            return new AddTransitionContent()
             {
                 ID = mainTrackID + "_" + trackID,
                 Title = "composite",
@@ -104,17 +102,15 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
                 Index_A = 0,
                 Index_B = 0
             };
-            return stTransition;
         }
 
         public void UpdateTransition(AddClipContent in_stClipContent)
         {
-            TrackTransitions stTrackTransition = m_stTrackTransitions;
-            if (stTrackTransition != null && stTrackTransition.Count > 0)
+            if (m_stTrackTransitions != null && m_stTrackTransitions.Count > 0)
             {
                 // The A-side match wins. If a clip is A in one transition, its B-side transition
                 // is left unchanged.
-                var stItem = stTrackTransition.Find(t => t.ClipAID == in_stClipContent.ID);
+                var stItem = m_stTrackTransitions.Find(t => t.ClipAID == in_stClipContent.ID);
                 if (stItem != null)
                 {
                     // On side A the partner clip comes next: clip index 3 gives indexes 3 and 4.
@@ -123,7 +119,7 @@ namespace MovieMaker.DataBase.SimpleTrack.DbContext
                     return;
                 }
 
-                stItem = stTrackTransition.Find(t => t.ClipBID == in_stClipContent.ID);
+                stItem = m_stTrackTransitions.Find(t => t.ClipBID == in_stClipContent.ID);
                 if (stItem != null)
                 {
                     // On side B the partner is the previous clip: clip index 3 gives indexes 2 and
