@@ -20,15 +20,15 @@ namespace MovieMaker.DataBase.DbContext
 
         public List<AddClipContent> GetByMediaClip(AddClipContent in_stMediaClip)
         {
-            List<AddClipContent> AddClipContents = new List<AddClipContent>();
-            foreach (var temp in m_stTracks)
+            List<AddClipContent> result = new List<AddClipContent>();
+            foreach (var track in m_stTracks)
             {
                 // Picks animations on every track whose start lies inside the clip, both ends
                 // inclusive; a segment starting before the clip is left out even if it overlaps.
-                var items = temp.Segments.Where(item => (item.BeginTime >= in_stMediaClip.BeginTime && item.BeginTime <= in_stMediaClip.EndTime && item.RawModel._Type == MaterialType.Animation));
-                AddClipContents.AddRange(items);
+                var items = track.Segments.Where(item => (item.BeginTime >= in_stMediaClip.BeginTime && item.BeginTime <= in_stMediaClip.EndTime && item.RawModel._Type == MaterialType.Animation));
+                result.AddRange(items);
             }
-            return AddClipContents;
+            return result;
         }
 
         public bool Exists(AddClipContent in_stClipConent)
@@ -47,10 +47,10 @@ namespace MovieMaker.DataBase.DbContext
         public List<AddClipContent> GetAnimationsSegments()
         {
             List<AddClipContent> animationsSegments = new List<AddClipContent>();
-            foreach(var temp in m_stTracks)
+            foreach(var track in m_stTracks)
             {
                 // Assumes every segment has a RawModel; a null one throws here.
-                animationsSegments.AddRange(temp.Segments.FindAll(t => t.RawModel._Type == MaterialType.Animation));
+                animationsSegments.AddRange(track.Segments.FindAll(t => t.RawModel._Type == MaterialType.Animation));
             }
             return animationsSegments;
         }

@@ -24,10 +24,10 @@ namespace MovieMaker.DataBase.DbContext
 
         public List<AddClipContent> Videos()
         {
-            List<AddClipContent> temp = new List<AddClipContent>();
+            List<AddClipContent> lstVideos = new List<AddClipContent>();
             // A fresh list, so callers can reorder it without touching the track.
-            temp.AddRange(m_stTrackVideos.Where(t => !t.PlaceholderMedia));
-            return temp;
+            lstVideos.AddRange(m_stTrackVideos.Where(t => !t.PlaceholderMedia));
+            return lstVideos;
         }
 
         public List<AddClipContent> VideosWithPlaceholderMedia()
@@ -104,10 +104,10 @@ namespace MovieMaker.DataBase.DbContext
             // A placeholder at a valid index still gives null, as out of range does.
             if (in_iIndex >= 0 && in_iIndex < m_stTrackVideos.Count)
             {
-                AddClipContent temp = m_stTrackVideos[in_iIndex];
-                if (!temp.PlaceholderMedia)
+                AddClipContent stClipContent = m_stTrackVideos[in_iIndex];
+                if (!stClipContent.PlaceholderMedia)
                 {
-                    return temp;
+                    return stClipContent;
                 }
             }
             return null;
@@ -185,14 +185,14 @@ namespace MovieMaker.DataBase.DbContext
             AddClipContent addClipContent = null;
             for (int i = 0; i < m_stTrackVideos.Count; i++)
             {
-                AddClipContent addTemp = m_stTrackVideos[i];
-                int iTempBeginTime = addTemp.BeginTime;
-                int iTempEndTime = addTemp.EndTime;
+                AddClipContent stVideo = m_stTrackVideos[i];
+                int iTempBeginTime = stVideo.BeginTime;
+                int iTempEndTime = stVideo.EndTime;
 
                 // in_iTime 是否在当前媒体片段的可见时间段内
                 if (in_iTime >= iTempBeginTime && in_iTime <= iTempEndTime)
                 {
-                    addClipContent = addTemp;
+                    addClipContent = stVideo;
                     break;
                 }
 

@@ -34,15 +34,15 @@ namespace MovieMaker.DataBase.DbContext
         }
         public List<AddClipContent> GetByMediaClip(AddClipContent in_stMediaClip)
         {
-            List<AddClipContent> AddClipContents = new List<AddClipContent>();
-            foreach (var temp in m_stTracks)
+            List<AddClipContent> result = new List<AddClipContent>();
+            foreach (var track in m_stTracks)
             {
                 // Matches text by start inside the media clip, ends inclusive; a segment starting
                 // earlier is left out.
-                var items = temp.Segments.Where(item => (item.BeginTime >= in_stMediaClip.BeginTime && item.BeginTime <= in_stMediaClip.EndTime && item.RawModel._Type == MaterialType.Text));
-                AddClipContents.AddRange(items);
+                var items = track.Segments.Where(item => (item.BeginTime >= in_stMediaClip.BeginTime && item.BeginTime <= in_stMediaClip.EndTime && item.RawModel._Type == MaterialType.Text));
+                result.AddRange(items);
             }
-            return AddClipContents;
+            return result;
         }
         /// <summary>
         /// 获取文字片段
@@ -51,10 +51,10 @@ namespace MovieMaker.DataBase.DbContext
         public List<AddClipContent> GetTextSegments()
         {
             List<AddClipContent> textSegments = new List<AddClipContent>();
-            foreach (var temp in m_stTracks)
+            foreach (var track in m_stTracks)
             {
                 // Assumes every segment has a RawModel.
-                textSegments.AddRange(temp.Segments.FindAll(t => t.RawModel._Type == MaterialType.Text));
+                textSegments.AddRange(track.Segments.FindAll(t => t.RawModel._Type == MaterialType.Text));
             }
             return textSegments;
         }
