@@ -186,11 +186,11 @@ namespace MovieMaker.DataBase.DbContext
             for (int i = 0; i < m_stTrackVideos.Count; i++)
             {
                 AddClipContent stVideo = m_stTrackVideos[i];
-                int iTempBeginTime = stVideo.BeginTime;
-                int iTempEndTime = stVideo.EndTime;
+                int iBeginTime = stVideo.BeginTime;
+                int iEndTime = stVideo.EndTime;
 
                 // in_iTime 是否在当前媒体片段的可见时间段内
-                if (in_iTime >= iTempBeginTime && in_iTime <= iTempEndTime)
+                if (in_iTime >= iBeginTime && in_iTime <= iEndTime)
                 {
                     addClipContent = stVideo;
                     break;
@@ -200,7 +200,7 @@ namespace MovieMaker.DataBase.DbContext
                 if (i > 0 && i < m_stTrackTransitions.Count)
                 {
                     int iTransitionTime = int.Parse(m_stTrackTransitions[i].In);
-                    if (in_iTime >= iTempBeginTime && in_iTime < iTempBeginTime + iTransitionTime)
+                    if (in_iTime >= iBeginTime && in_iTime < iBeginTime + iTransitionTime)
                     {
                         addClipContent = m_stTrackVideos[i - 1];
                         break;
